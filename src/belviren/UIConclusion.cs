@@ -61,6 +61,8 @@ namespace belviren
         {
 			uiPanel = panel;
 		
+			colorWin = Color.green;
+			colorLose = Color.red;
 			
             nextBtn = uiPanel.transform.Find("conclusion_bc_panle01/conclusion_nestbtn").gameObject;
             restartBtn = uiPanel.transform.Find("conclusion_bc_panle01/conclusion_restartbtn").gameObject;

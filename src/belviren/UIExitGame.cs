@@ -55,7 +55,7 @@ namespace belviren
             {
             }
 
-            base.ChangeBtnPos();
+            this.ChangeBtnPos();
             // Time scale 0 pauses all scaled-time gameplay behind the dialog; Hide must set it
             // back to 1 or the game stays frozen.
             UnityEngine.Time.timeScale = 0f;

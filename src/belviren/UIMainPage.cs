@@ -375,6 +375,7 @@ namespace belviren
 
         public void InitDailyRewardState()
         {
+            this.dayRewardTip.active = Array.IndexOf(DataManager.Instance.dataPlayerInfo.m_PerDay_Reward_States, 1) >= 0;
         }
 
         /// <summary>
@@ -446,7 +447,7 @@ namespace belviren
                     this.ltoTime.text = timeStr;
                     if (!(this.ltoSaleTip.active || !this.achieveArea.active))
                     {
-                        this.ltoSaleTip.SetActiveRecursively(false);
+                        this.ltoSaleTip.SetActiveRecursively(true);
                     }
                 }
             }

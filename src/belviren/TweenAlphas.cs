@@ -1,0 +1,6 @@
+namespace belviren
+{
+    public class TweenAlphas : UITweener
+    {
+    }
+}
