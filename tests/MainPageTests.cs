@@ -44,6 +44,8 @@ public class MainPageTests : UiTest
         Assert.True(Shown("UICarInfo"));
         Assert.False(Shown(Main + "MainPage_customize"));
         Assert.False(Shown(Achieve + "MainPage_TopPanle_achieve1"));
+        Click(Achieve + "MainPage_TopPanle_achieve1");
+        Assert.False(Shown("AchievementPage"));
 
         Singleton<UIMainPage>.Instance.SetButtonState(true);
         Assert.True(Shown(Main + "MainPage_race"));
@@ -184,6 +186,10 @@ public class MainPageTests : UiTest
         car.m_PartNow[2] = 0;
         Frame();
         Assert.True(Shown(Main + "MainPage_upgrade/Red"));
+        Singleton<UIMainPage>.Instance.SetButtonState(false);
+        Frame();
+        Assert.False(Shown(Main + "MainPage_upgrade/Red"));
+        Singleton<UIMainPage>.Instance.SetButtonState(true);
         Player.m_Vehicle_Collection = 0;
         Frame();
         Assert.False(Shown(Main + "MainPage_upgrade/Red"));
