@@ -182,7 +182,7 @@ public class MainPageTests : UiTest
         Frame();
         Assert.False(Shown(Main + "MainPage_upgrade/Red"));
 
-        // No vehicle collected, or the area hidden: no dot either.
+        // A part below its last level lights the dot again, but not with the area hidden nor with no vehicle collected.
         car.m_PartNow[2] = 0;
         Frame();
         Assert.True(Shown(Main + "MainPage_upgrade/Red"));
