@@ -55,12 +55,17 @@ namespace UnityEngine
             return components.FindAll(c => c is T).ConvertAll(c => (T)c).ToArray();
         }
 
-        public T[] GetComponentsInChildren<T>() where T : Component
+        /// <summary>Inactive objects are skipped unless includeInactive is set.</summary>
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
         {
+            if (!active && !includeInactive)
+            {
+                return new T[0];
+            }
             List<T> found = new List<T>(GetComponents<T>());
             foreach (Transform child in transform.children)
             {
-                found.AddRange(child.gameObject.GetComponentsInChildren<T>());
+                found.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
             }
             return found.ToArray();
         }

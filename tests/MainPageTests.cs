@@ -121,14 +121,14 @@ public class MainPageTests : UiTest
         ServerTime(t);
         Player.m_PerDay_Reward_States[0] = 2;
 
-        // Same day: only the reference time moves; nothing is claimable, so the dot goes off.
-        ServerTime(t += Day / 2);
+        // Same day: the reference time stays; nothing is claimable, so the dot goes off.
+        ServerTime(t + Day / 2);
         Assert.Equal("2,0,0,0,0,0,0", States);
         Assert.Equal(t, LocalDataManager.Instance.DailyBonusLocalTime);
         Assert.False(Shown(Achieve + "RED2"));
 
-        // Next day: the next slot becomes claimable and is saved.
-        ServerTime(t += Day + Day / 2);
+        // A day after the first visit: the next slot becomes claimable and is saved.
+        ServerTime(t += Day);
         Assert.Equal("2,1,0,0,0,0,0", PlayerPrefs.GetString("PerDay_Reward_States", null));
         Assert.True(Shown(Achieve + "RED2"));
 

@@ -209,9 +209,10 @@ namespace belviren
 
             UIManager.Instance.isNeedUpgrade = false;
             
-           // Child audio sources are disabled first so the panel's sounds stay silent on
-           // activation; ReplayTweenAnim re-enables them one by one with their tween delay.
-           AudioSource[] sources = this.uiPanel.GetComponentsInChildren<AudioSource>();
+           // Child audio sources, inactive ones included, are disabled first so the panel's
+           // sounds stay silent on activation; ReplayTweenAnim re-enables them one by one with
+           // their tween delay.
+           AudioSource[] sources = this.uiPanel.GetComponentsInChildren<AudioSource>(true);
            for (int i = 0; i < sources.Length; i++)
            {
                sources[i].enabled = false;

@@ -300,13 +300,13 @@ namespace belviren
             // the time arrives asynchronously via the callback.
             if (UnityEngine.Application.platform == RuntimePlatform.WindowsEditor)
             {
-                this.OnGetServerTime(LocalDataManager.Instance.UTCTime);
+                this.OnGetServerTime((LocalDataManager.Instance.UTCTime - new DateTime(1970, 1, 1).Ticks) / TimeSpan.TicksPerSecond);
             }
             else
             {
                 DoodlePlatform.GetTime();
-                // A new handler is added each time this runs and is never removed here, so
-                // repeated Shows can make OnGetServerTime fire several times.
+                // The handler is taken off before it is added, so it runs once per server time.
+                SingletonObject<UnityHandler>.Instance.onGetServerTime -= this.OnGetServerTime;
                 SingletonObject<UnityHandler>.Instance.onGetServerTime += this.OnGetServerTime;
             }
         }
@@ -316,9 +316,9 @@ namespace belviren
             // Divides by the seconds in a day, so time and DailyBonusLocalTime are expected in
             // seconds; e.g. 90,000 elapsed gives day 1.
             int day = (int)((time - LocalDataManager.Instance.DailyBonusLocalTime) / 86400f);
-            // A zero or negative gap, such as a clock set backward, resets the reference to now
-            // without granting anything.
-            if (day <= 0)
+            // A time before the reference, such as a clock set backward, resets the reference to
+            // now without granting anything; a later visit on the same day leaves it.
+            if (time < LocalDataManager.Instance.DailyBonusLocalTime)
             {
                 LocalDataManager.Instance.DailyBonusLocalTime = time;
             }

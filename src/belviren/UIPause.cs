@@ -36,6 +36,7 @@ namespace belviren
 				case "pause_prompt_pause_bt_continue":
 					
 					OnPause(false);
+					Hide();
 					break;
 				case "pause_prompt_pause_bt_quit":
 					OnQuitGame();
