@@ -22,7 +22,7 @@ namespace belviren
         public UILabel otherCarOverEndTime;
         public UILabel otherCarOverMaxV;
         GameObject _playerTimeArrow;
-        GameObject _otherTimeArror;
+        GameObject _otherTimeArrow;
         GameObject _playerSpeedArrow;
         GameObject _otherSpeedArrow;
         public GameObject win;
@@ -94,7 +94,7 @@ namespace belviren
            
 
             _playerTimeArrow = uiPanel.transform.Find("conclusion_bc_panle_02/conclusion_panle02_03/conclusion_Total_Time/conclusion_icontri01").gameObject;
-            _otherTimeArror =  uiPanel.transform.Find("conclusion_bc_panle_02/conclusion_panle02_03/conclusion_Total_Time/conclusion_icontri02").gameObject;
+            _otherTimeArrow =  uiPanel.transform.Find("conclusion_bc_panle_02/conclusion_panle02_03/conclusion_Total_Time/conclusion_icontri02").gameObject;
             _playerSpeedArrow = uiPanel.transform.Find("conclusion_bc_panle_02/conclusion_panle02_03/conclusion_Top_Speed/conclusion_icontri05").gameObject;
             _otherSpeedArrow = uiPanel.transform.Find("conclusion_bc_panle_02/conclusion_panle02_03/conclusion_Top_Speed/conclusion_icontri06").gameObject;
 
@@ -179,7 +179,7 @@ namespace belviren
         /// The winner's name gets colorWin; for any other result, including Quit, the competitor is
         /// shown as the winner.
         /// </summary>
-        public void SetName(RacingConclusion conclusionType ,string palyer,string comptior)
+        public void SetName(RacingConclusion conclusionType ,string player,string competitor)
         {
             if (conclusionType == RacingConclusion.Win)
             {
@@ -192,8 +192,8 @@ namespace belviren
                 competitorName.color = colorWin;
             }
 
-            playerName.text = palyer;
-            competitorName.text = comptior;
+            playerName.text = player;
+            competitorName.text = competitor;
         }
 
 
@@ -468,9 +468,9 @@ namespace belviren
         /// </summary>
         public void ShowTimeArrow(float playerTime, float otherTime)
         {
-            bool playerIsBetterTime = playerTime > otherTime ? true : false;
-            _playerTimeArrow.active = !playerIsBetterTime;
-            _otherTimeArror.active = playerIsBetterTime;
+            bool otherIsBetterTime = playerTime > otherTime;
+            _playerTimeArrow.active = !otherIsBetterTime;
+            _otherTimeArrow.active = otherIsBetterTime;
         }
 
         /// <summary>
@@ -478,7 +478,7 @@ namespace belviren
         /// </summary>
         public void ShowSpeedArrow(float playerSpeed, float otherSpeed)
         {
-            bool playerIsBetterSpeed = playerSpeed > otherSpeed ? true : false;
+            bool playerIsBetterSpeed = playerSpeed > otherSpeed;
             _playerSpeedArrow.active = playerIsBetterSpeed;
             _otherSpeedArrow.active = !playerIsBetterSpeed;
         }
