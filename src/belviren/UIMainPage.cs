@@ -234,10 +234,10 @@ namespace belviren
                     // start time in ticks.
                     if (DataManager.Instance.dataCarInfo.carInfoNow.m_PartTime[i] == 0)
                     {
-                        int num7 = DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[i] + 1;
-                        car_part_level key = new car_part_level(DataManager.Instance.dataVehcile.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[i], num7);
-                        DataUpgradOne one = DataManager.Instance.dataUpgrad.upgradInfo[key];
-                        if (one.m_Price_cash <= DataManager.Instance.dataPlayerInfo.m_Player_cash)
+                        int nextLevel = DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[i] + 1;
+                        car_part_level key = new car_part_level(DataManager.Instance.dataVehcile.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[i], nextLevel);
+                        DataUpgradOne nextUpgrade = DataManager.Instance.dataUpgrad.upgradInfo[key];
+                        if (nextUpgrade.m_Price_cash <= DataManager.Instance.dataPlayerInfo.m_Player_cash)
                         {
                             result = true;
                             break;
@@ -245,19 +245,19 @@ namespace belviren
                     }
                     else
                     {
-                        long currenttime = LocalDataManager.Instance.UTCTime;
-                        long num = DataManager.Instance.dataCarInfo.carInfoNow.m_PartTime[i];
+                        long currentTime = LocalDataManager.Instance.UTCTime;
+                        long installStartTime = DataManager.Instance.dataCarInfo.carInfoNow.m_PartTime[i];
                         onePart part = DataManager.Instance.partManager.getOnePart(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle.m_Vehicle_level, GameDefine.partName[i], DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[i] + 1);
-                        // Install time is in seconds; 10,000,000 ticks make one second, so a 60 s
-                        // install spans 600,000,000 ticks.
-                        if ((currenttime - num) < (part.m_Instal_time * 10000000L))
+                        // Install time is in seconds; TimeSpan.TicksPerSecond (10,000,000) ticks
+                        // make one second, so a 60 s install spans 600,000,000 ticks.
+                        if ((currentTime - installStartTime) < (part.m_Instal_time * TimeSpan.TicksPerSecond))
                         {
-                            long num5 = (num + (part.m_Instal_time * 10000000L)) - currenttime;
+                            long remainingTicks = (installStartTime + (part.m_Instal_time * TimeSpan.TicksPerSecond)) - currentTime;
                             // Remaining ticks become whole seconds, rounded down, before pricing
                             // the cooldown; e.g. 25,000,000 ticks gives 2 s.
-                            long num6 = num5 / 10000000L;
-                            int num4 = DataManager.Instance.dataCoolDown.GetCoolDownCost((int)num6);
-                            if (DataManager.Instance.dataPlayerInfo.m_Player_gold >= num4)
+                            long remainingSeconds = remainingTicks / TimeSpan.TicksPerSecond;
+                            int cooldownCost = DataManager.Instance.dataCoolDown.GetCoolDownCost((int)remainingSeconds);
+                            if (DataManager.Instance.dataPlayerInfo.m_Player_gold >= cooldownCost)
                             {
                                 result = true;
                                 break;
@@ -385,7 +385,7 @@ namespace belviren
         private void InitMoreGameState()
         {
             this.moreGameNoticeObj.active = false;
-            if ((DataManager.Instance.dataPlayerInfo.m_IsFinishCourse && (LocalDataManager.Instance.ClickMoreGame == 0)) && (this.moreGameNoticeObj.transform.parent).gameObject.active)
+            if ((DataManager.Instance.dataPlayerInfo.m_IsFinishCourse && (LocalDataManager.Instance.ClickMoreGame == 0)) && this.moreGameNoticeObj.transform.parent.gameObject.active)
             {
                 this.moreGameNoticeObj.active = true;
             }
@@ -406,27 +406,26 @@ namespace belviren
 
         public void updateUI()
         {
-            bool flag = true;
             // The achievement dot is set here but then forced off at the end of this method, so it
             // never stays visible.
-            this.achieveTip.active = (DataManager.Instance.dataAchievement.IsHaveFinishNoRward && (this.achieveArea.active == flag)) ? true : false;
+            this.achieveTip.active = DataManager.Instance.dataAchievement.IsHaveFinishNoRward && this.achieveArea.active;
             // The upgrade dot needs an affordable upgrade, the visible button area and at least
             // one collected vehicle.
-            this.updateRedTip.active = ((this.IsHavePartCanUpgrade() && (this.achieveArea.active)) && (DataManager.Instance.dataPlayerInfo.m_Vehicle_Collection > 0)) ? true : false;
-            this.RefresLimitTime();
+            this.updateRedTip.active = this.IsHavePartCanUpgrade() && this.achieveArea.active && (DataManager.Instance.dataPlayerInfo.m_Vehicle_Collection > 0);
+            this.RefreshLimitTime();
             this.achieveTip.active = false;
         }
 
-        private void RefresLimitTime()
+        private void RefreshLimitTime()
         {
-            long key = DataManager.Instance.dataPlayerInfo.m_LimitTime;
+            long limitTime = DataManager.Instance.dataPlayerInfo.m_LimitTime;
             // m_LimitTime holds the sale end time in ticks; 0 means no sale running.
-            if (key > 0)
+            if (limitTime > 0)
             {
-                long UTCTime = LocalDataManager.Instance.UTCTime;
+                long currentTime = LocalDataManager.Instance.UTCTime;
                 // Once expired the end time is cleared and saved, so the countdown stops and later
                 // calls go to the else branch.
-                if ((key - UTCTime) <= 0)
+                if ((limitTime - currentTime) <= 0)
                 {
                     DataManager.Instance.dataPlayerInfo.m_LimitTime = 0;
                     DataManager.Instance.dataPlayerInfo.UpdateLimitTime();
@@ -439,13 +438,12 @@ namespace belviren
                 {
                     // Hours are not wrapped at 24; e.g. 93,784 s remaining shows as 26 h, 3 m, 4
                     // s.
-                    long num3 = (key - UTCTime) / TimeSpan.TicksPerSecond;
-                    int h = (int)(num3 / 3600L);
-                    int m = (int)((num3 / 60L) % 60L);
-                    int s = (int)(num3 % 60L);
-                    string timeStr = GameDefine.getTimeHMS(h, m, s);
-                    this.ltoTime.text = timeStr;
-                    if (!(this.ltoSaleTip.active || !this.achieveArea.active))
+                    long remainingSeconds = (limitTime - currentTime) / TimeSpan.TicksPerSecond;
+                    int h = (int)(remainingSeconds / 3600L);
+                    int m = (int)((remainingSeconds / 60L) % 60L);
+                    int s = (int)(remainingSeconds % 60L);
+                    this.ltoTime.text = GameDefine.getTimeHMS(h, m, s);
+                    if (!this.ltoSaleTip.active && this.achieveArea.active)
                     {
                         this.ltoSaleTip.SetActiveRecursively(true);
                     }
