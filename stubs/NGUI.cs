@@ -47,3 +47,7 @@ public class UITweener : MonoBehaviour
 public class TweenAnchor : UITweener
 {
 }
+
+public class TweenAlpha : UITweener
+{
+}

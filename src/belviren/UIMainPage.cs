@@ -10,7 +10,7 @@ namespace belviren
     /// </summary>
     public class UIMainPage : UIBase<UIMainPage>
     {
-        private TweenAlphas tweenAlpha;
+        private TweenAlpha tweenAlpha;
         private GameObject _FBO3DCameraObj;
 
         private GameObject moreGameNoticeObj;

@@ -1,6 +1,0 @@
-namespace belviren
-{
-    public class TweenAlphas : UITweener
-    {
-    }
-}
