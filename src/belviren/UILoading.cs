@@ -7,8 +7,8 @@ namespace belviren
     {
         private UILabel _carLevel;
         private UILabel _modeLength;
-        private UISprite _process1;
-        private UISprite _process2;
+        private UISprite _progressBar1;
+        private UISprite _progressBar2;
         private UILabel _tips;
         private UILabel _modeTypeLabel;
         private GameObject _statementObj;
@@ -21,8 +21,8 @@ namespace belviren
             this._carLevel = panel.transform.Find("Loading_L_RM/Loading_L_levelS").GetComponent<UILabel>();
             this._modeLength = panel.transform.Find("Loading_L_RM/Loading_L_miles/Loading_L_ahalf").GetComponent<UILabel>();
             this._tips = panel.transform.Find("Loading_L_RM/Loading_L_tips").GetComponent<UILabel>();
-            this._process1 = panel.transform.Find("Loading_L_RM/Loading_L_miles/Loading_L_progressbar").GetComponent<UISprite>();
-            this._process2 = panel.transform.Find("Loading_L_RM/Loading_L_miles/Loading_L_progressbar_b").GetComponent<UISprite>();
+            this._progressBar1 = panel.transform.Find("Loading_L_RM/Loading_L_miles/Loading_L_progressbar").GetComponent<UISprite>();
+            this._progressBar2 = panel.transform.Find("Loading_L_RM/Loading_L_miles/Loading_L_progressbar_b").GetComponent<UISprite>();
             this._modeTypeLabel = panel.transform.Find("Loading_L_RM/Loading_L_racingmode").GetComponent<UILabel>();
             this._statementObj = panel.transform.Find("Loading_L_RM").gameObject;
             // Labels are filled once during Init, so they show the race data current at that
@@ -44,12 +44,12 @@ namespace belviren
                 // length is treated as a half-mile with a white bar.
                 if (DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_length == 400)
                 {
-                    this._process2.color = Color.black;
+                    this._progressBar2.color = Color.black;
                     this._modeLength.text = "1/4";
                 }
                 else
                 {
-                    this._process2.color = Color.white;
+                    this._progressBar2.color = Color.white;
                     this._modeLength.text = "1/2";
                 }
             }
@@ -58,7 +58,7 @@ namespace belviren
             {
                 this._modeTypeLabel.text = "Underground Mode";
                 this._modeLength.text = "1/4";
-                this._process2.color = Color.black;
+                this._progressBar2.color = Color.black;
             }
 
             if (SingletonObject<GameManager>.Instance.raceMode == RacingMode.Regular)
@@ -67,29 +67,29 @@ namespace belviren
 
                 // Defaults to 400 (quarter-mile) if the difficulty matches none of the three cases
                 // below.
-                int num = 400;
+                int modeLength = 400;
 
                 if (Singleton<UIMode>.Instance.racingDiff == RacingDifficulty.Easy)
                 {
-                    num = DataManager.Instance.dataModeRegular.m_ModeRegularEasy.m_Mode_length;
+                    modeLength = DataManager.Instance.dataModeRegular.m_ModeRegularEasy.m_Mode_length;
                 }
                 if (Singleton<UIMode>.Instance.racingDiff == RacingDifficulty.Normal)
                 {
-                    num = DataManager.Instance.dataModeRegular.m_ModeRegularNormal.m_Mode_length;
+                    modeLength = DataManager.Instance.dataModeRegular.m_ModeRegularNormal.m_Mode_length;
                 }
                 if (Singleton<UIMode>.Instance.racingDiff == RacingDifficulty.Hard)
                 {
-                    num = DataManager.Instance.dataModeRegular.m_ModeRegularHard.m_Mode_length;
+                    modeLength = DataManager.Instance.dataModeRegular.m_ModeRegularHard.m_Mode_length;
                 }
 
-                if (num == 400)
+                if (modeLength == 400)
                 {
-                    this._process2.color = Color.black;
+                    this._progressBar2.color = Color.black;
                     this._modeLength.text = "1/4";
                 }
                 else
                 {
-                    this._process2.color = Color.white;
+                    this._progressBar2.color = Color.white;
                     this._modeLength.text = "1/2";
                 }
             }
@@ -100,12 +100,12 @@ namespace belviren
 
                 if (DataManager.Instance.dataModeDaily.m_ModeDailyNow.m_Mode_Length == 400)
                 {
-                    this._process2.color = Color.black;
+                    this._progressBar2.color = Color.black;
                     this._modeLength.text = "1/4";
                 }
                 else
                 {
-                    this._process2.color = Color.white;
+                    this._progressBar2.color = Color.white;
                     this._modeLength.text = "1/2";
                 }
             }
